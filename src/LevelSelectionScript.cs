@@ -29,6 +29,7 @@ public class LevelSelectionScript : MonoBehaviour
 		// The default of 1 means that with no saved progress only the first level is open.
 		totalUnlockedLevels = PlayerPrefs.GetInt("Levels Unlocked", 1);
 		CheckUnlockedLevels();
+		ButtonsAnimation();
 		// MainMenuScript.Start reads this flag to show one ad on returning to the main menu, then
 		// clears it.
 		PlayerPrefs.SetInt("ChartBoastPart", 1);
@@ -97,13 +98,13 @@ public class LevelSelectionScript : MonoBehaviour
 	public void LevelButtonClick (int levelNum)
 	{
 		audio.Play();
-		LoadingScreen46.show();
 
         // Levels above the unlocked count return here without saving or loading anything.
         if(levelNum > totalUnlockedLevels)
         {
 			return;
         }
+		LoadingScreen46.show();
 
 		selectedLevel = levelNum;
 		// Up to level 10, odd numbers load Level01 and even numbers Level02, with each pair
