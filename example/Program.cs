@@ -48,8 +48,7 @@ public static class Program
 				break;
 			case "pref": Console.WriteLine (line.Substring (5) + " = " + PlayerPrefs.GetString (line.Substring (5))); break;
 			default:
-				Console.WriteLine ("actions: click OBJECT METHOD [N] | escape | wait SECONDS | enter OBJECT OTHER | stay OBJECT OTHER STEPS"
-					+ " | particle OBJECT OTHER | show OBJECT[/CHILD...] | pref KEY | quit");
+				Console.WriteLine ("unknown action: " + w[0] + " (the README lists them)");
 				return;
 		}
 		Application.Frame ();

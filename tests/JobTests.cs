@@ -75,14 +75,16 @@ public class JobTests
 		Assert.Equal (1, PlayerPrefs.GetInt ("MM_Ad_Call"));
 	}
 
-	[Fact]
-	public void PlayShowsTheLoadingScreenAndLoadsLevelSelection ()
+	[Theory]
+	[InlineData (0, "click MainMenu playButton", 1)]
+	[InlineData (1, "click LevelSelection BackButtonClick", 0)]
+	public void PlayAndBackShowTheLoadingScreenAndLoadTheirScene (int scene, string click, int loaded)
 	{
-		Open (0);
+		Open (scene);
 		GameObject loading = Child ("LoadingScreen", "LoadingImage");
-		Program.Act ("click MainMenu playButton");
+		Program.Act (click);
 		Assert.True (loading.activeSelf);
-		Assert.Equal (1, Application.loadedLevel);
+		Assert.Equal (loaded, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -185,16 +187,6 @@ public class JobTests
 		Assert.False (Child ("LoadingScreen", "LoadingImage").activeSelf);
 		Assert.Equal (1, Application.loadedLevel);
 		Assert.NotNull (GameObject.FindGameObjectWithTag ("Music"));
-	}
-
-	[Fact]
-	public void BackShowsTheLoadingScreenAndLoadsTheMainMenu ()
-	{
-		Open (1);
-		GameObject loading = Child ("LoadingScreen", "LoadingImage");
-		Program.Act ("click LevelSelection BackButtonClick");
-		Assert.True (loading.activeSelf);
-		Assert.Equal (0, Application.loadedLevel);
 	}
 
 	[Fact]
