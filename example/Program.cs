@@ -54,7 +54,7 @@ public static class Program
 		Application.Frame ();
 	}
 
-	public static void Wait (float seconds)
+	static void Wait (float seconds)
 	{
 		for (float t = 0; t < seconds; t += Time.deltaTime)
 			Application.Frame ();
