@@ -35,9 +35,11 @@ public static class Program
 			case "enter": Get (w[1]).SendMessage ("OnTriggerEnter", Get (w[2]).GetComponent<Collider> ()); break;
 			case "stay":
 				Act ("enter " + w[1] + " " + w[2]);
+				GameObject zone = Get (w[1]);
+				Collider other = Get (w[2]).GetComponent<Collider> ();
 				for (int i = int.Parse (w[3]); i > 0; i--)
 				{
-					Get (w[1]).SendMessage ("OnTriggerStay", Get (w[2]).GetComponent<Collider> ());
+					zone.SendMessage ("OnTriggerStay", other);
 					Application.Frame ();
 				}
 				break;

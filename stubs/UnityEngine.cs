@@ -197,8 +197,8 @@ namespace UnityEngine
 
 		static PlayerPrefs ()
 		{
-			foreach (string line in File.Exists (path) ? File.ReadAllLines (path) : new string[0])
-				if (line.Contains ('=')) values[line.Split ('=', 2)[0]] = line.Split ('=', 2)[1];
+			foreach (string[] p in (File.Exists (path) ? File.ReadAllLines (path) : new string[0]).Select (l => l.Split ('=', 2)))
+				if (p.Length == 2) values[p[0]] = p[1];
 		}
 
 		public static int GetInt (string key, int defaultValue = 0) => int.TryParse (GetString (key), out int i) ? i : defaultValue;
@@ -273,7 +273,11 @@ namespace UnityEngine
 		internal static void Safe (Action action)
 		{
 			try { action (); }
-			catch (Exception x) { Debug.Log ((x.InnerException ?? x).GetType ().Name + ": " + (x.InnerException ?? x).Message); }
+			catch (Exception x)
+			{
+				Exception thrown = x.InnerException ?? x;
+				Debug.Log (thrown.GetType ().Name + ": " + thrown.Message);
+			}
 		}
 	}
 }
