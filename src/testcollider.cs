@@ -34,7 +34,7 @@ public class testcollider : MonoBehaviour {
 	IEnumerator Over(){
 		yield return new WaitForSeconds (1.5f);
 		GameConstants.isGameOver = true;
-		GameConstants.GameSuccesful = true;
+		GameConstants.GameSuccesful = false;
 		// Over may start many times, but one ad choice is logged per object.
 		if (!displayAdsOnce) {
 			displayAdsOnce = true;

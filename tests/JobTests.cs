@@ -248,14 +248,15 @@ public class JobTests
 	[Fact]
 	public void FailZoneEndsTheGameAfter600Steps ()
 	{
-		GameConstants.isGameOver = GameConstants.GameSuccesful = false;
+		GameConstants.isGameOver = false;
+		GameConstants.GameSuccesful = true;
 		Open (2);
 		Program.Act ("stay FailZone Bus 601");
 		Assert.Equal (1, Count ("Mission Failed"));
 		Assert.True (Child ("FailZone", "GameOver").activeSelf);
 		Assert.False (GameConstants.isGameOver);
 		Program.Act ("wait 1.5");
-		Assert.True (GameConstants.isGameOver && GameConstants.GameSuccesful);
+		Assert.True (GameConstants.isGameOver && !GameConstants.GameSuccesful);
 		Assert.Equal (1, Count ("Applovin Interstitial"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("Ads"));
 	}
