@@ -161,6 +161,7 @@ public class LevelSelectionScript : MonoBehaviour
 		}
 		else if(selectedLevel == 8)
 		{
+			PlayerPrefs.SetInt("Time" , 900);
 			PlayerPrefs.SetInt("Selected Level", 4);
 			PlayerPrefs.SetInt("Select Level", selectedLevel);
 			Application.LoadLevel("Level02");
@@ -174,6 +175,7 @@ public class LevelSelectionScript : MonoBehaviour
 		}
 		else if(selectedLevel == 10)
 		{
+			PlayerPrefs.SetInt("Time" , 900);
 			PlayerPrefs.SetInt("Selected Level" , 5);
 			PlayerPrefs.SetInt("Select Level", selectedLevel);
 			Application.LoadLevel("Level02");
@@ -241,8 +243,10 @@ public class LevelSelectionScript : MonoBehaviour
 		// set.
 		selectedLevel = PlayerPrefs.GetInt("Select Level", 1);
 		PlayerPrefs.SetInt("Select Level", selectedLevel);
-		// The index is the level number minus one, so each array needs an entry for every level
-		// that reaches here.
+		// The index is the level number minus one. The arrays hold levels 1 to 10; a later level
+		// stores none of these four.
+		if (selectedLevel > time.Length)
+			return;
 		PlayerPrefs.SetString("Objective", missionObjectives[selectedLevel - 1]);
 		PlayerPrefs.SetInt("Bus Stops Count", busStops[selectedLevel - 1]);
 		PlayerPrefs.SetInt("Passengers Count", passengers[selectedLevel - 1]);

@@ -171,10 +171,16 @@ public class JobTests
 	[Fact]
 	public void EvenLevelLoadsLevel02 ()
 	{
-		PlayerPrefs.SetInt ("Levels Unlocked", 2);
+		PlayerPrefs.SetInt ("Levels Unlocked", 11);
+		PlayerPrefs.SetInt ("Time", 45);
 		Open (1);
-		Program.Act ("click LevelSelection LevelButtonClick 2");
+		Program.Act ("click LevelSelection LevelButtonClick 8");
 		Assert.Equal (3, Application.loadedLevel);
+		Assert.Equal (900, PlayerPrefs.GetInt ("Time"));
+		// Level 11 has no entry in the level data arrays.
+		Open (1);
+		Program.Act ("click LevelSelection LevelButtonClick 11");
+		Assert.Equal (0, Count ("Exception"));
 	}
 
 	[Fact]
