@@ -51,9 +51,9 @@ public class LevelSelectionScript : MonoBehaviour
 		{
 			if ( i < totalUnlockedLevels)
 			{
-				Transform _btnLock = levels.transform.GetChild(i);
+				Transform levelButton = levels.transform.GetChild(i);
 				// The lock overlay must be the first child of each level button.
-				_btnLock.GetChild(0).gameObject.SetActive(false);
+				levelButton.GetChild(0).gameObject.SetActive(false);
 			}
 		}
 
