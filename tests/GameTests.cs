@@ -7,12 +7,12 @@ using Xunit;
 // The engine stand-in's state is static: one test at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// Each job as the example starts it: its scene builders, frames and typed actions.
-public class JobTests
+// The scripts as the example starts them: its scene builders, frames and typed actions.
+public class GameTests
 {
 	readonly StringWriter log = new StringWriter ();
 
-	public JobTests ()
+	public GameTests ()
 	{
 		Console.SetOut (log);
 		Application.scenes = Program.Scenes;
