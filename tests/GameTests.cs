@@ -247,7 +247,7 @@ public class GameTests
 		Transform mover = GameObject.Find ("Mover").transform;
 		float x = mover.position.x;
 		Application.Frame ();
-		Assert.Equal (x + 2 * 0.02f, mover.position.x, 4);
+		Assert.Equal (x + 2 * Time.deltaTime, mover.position.x, 4);
 		Assert.Equal (0.7071f, mover.rotation.y, 3);
 	}
 
